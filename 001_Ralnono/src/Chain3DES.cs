@@ -45,8 +45,8 @@ namespace Ralnono
 
             object[] arg = { Key, tdes.Mode, initVector, tdes.FeedbackSize, 0 }; // 0 = enc; 1 = dec
 
-            ICryptoTransform encryptor =
-                  mi.Invoke(tdes, arg) as ICryptoTransform;
+            ICryptoTransform encryptor = mi != null ?
+                  mi.Invoke(tdes, arg) as ICryptoTransform : tdes.CreateEncryptor(Key, initVector);
 
             byte[] e = new byte[encryptLength];
             encryptor.TransformBlock(Data, 0, Data.Length, e, 0);
@@ -97,8 +97,8 @@ namespace Ralnono
 
             object[] arg = { correctKey, des.Mode, initVector, des.FeedbackSize, 0 }; // 0 = enc; 1 = dec
 
-            ICryptoTransform encryptor =
-                  mi.Invoke(des, arg) as ICryptoTransform;
+            ICryptoTransform encryptor = mi != null ?
+                  mi.Invoke(des, arg) as ICryptoTransform : des.CreateEncryptor(correctKey, initVector);
 
             byte[] arrOutput = encryptor.TransformFinalBlock(Data, 0, encryptLength);
 
@@ -146,8 +146,8 @@ namespace Ralnono
 
             object[] arg = { Key, tdes.Mode, initVector, tdes.FeedbackSize, 1 }; // 0 = enc; 1 = dec
 
-            ICryptoTransform decryptor =
-                  mi.Invoke(tdes, arg) as ICryptoTransform;
+            ICryptoTransform decryptor = mi != null ?
+                  mi.Invoke(tdes, arg) as ICryptoTransform : tdes.CreateDecryptor(Key, initVector);
 
             byte[] e = new byte[encryptLength];
             decryptor.TransformBlock(Data, 0, Data.Length, e, 0);
@@ -199,8 +199,8 @@ namespace Ralnono
 
             object[] arg = { correctKey, des.Mode, initVector, des.FeedbackSize, 1 }; // 0 = enc; 1 = dec
 
-            ICryptoTransform decryptor =
-                  mi.Invoke(des, arg) as ICryptoTransform;
+            ICryptoTransform decryptor = mi != null ?
+                  mi.Invoke(des, arg) as ICryptoTransform : des.CreateDecryptor(correctKey, initVector);
 
 
             byte[] arrOutput = decryptor.TransformFinalBlock(Data, 0, encryptLength);

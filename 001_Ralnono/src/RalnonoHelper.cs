@@ -740,11 +740,10 @@ namespace Ralnono
         /// <param name="destinationFolder">Folder where the files are to be extracted. File structure is preserved.</param>
         /// <param name="excludeFiles">List of file names to be excluded, NOT part of the file path. Set to null if no exclusion is desired.</param>
         /// <param name="sha1">XOR of all package part SHA-1 (Outputs)</param>
-        public static void extractZip(string zipFilePath, string destinationFolder, List<string> excludeFiles, byte[] sha1)
+        public static void extractZip(string zipFilePath, string destinationFolder, List<string> excludeFiles, out byte[] sha1)
         {
-            // The sha1 parameter here is not out, so the hash computed inside never reaches the
-            // caller. OpenOrCreate also creates an empty file if the path is missing, and the
-            // stream is not closed.
+            // OpenOrCreate also creates an empty file if the path is missing, and the stream is
+            // not closed.
             Stream zipStream = File.Open(zipFilePath, FileMode.OpenOrCreate);
             extractZip(zipStream, destinationFolder, excludeFiles, out sha1);
         }
