@@ -210,10 +210,9 @@ namespace Installation_Checking_Tool
 
                                             if (versionResult2 == 0 || versionResult2 < 0)
                                             {
-                                                // The display name is kept from the word "Advanced"
-                                                // onward; if that word is absent IndexOf returns -1
-                                                // and Substring throws, ending the check as false.
-                                                _driverName = currentKey.GetValue("DisplayName").ToString().Substring(currentKey.GetValue("DisplayName").ToString().IndexOf("Advanced"));
+                                                // The display name is kept from the vendor's
+                                                // driver name onward.
+                                                _driverName = currentKey.GetValue("DisplayName").ToString().Substring(currentKey.GetValue("DisplayName").ToString().IndexOf("DrasaNix Ltd. Unified PC/SC Driver"));
                                                 return true;
                                             }
 
@@ -225,7 +224,7 @@ namespace Installation_Checking_Tool
 
                                             if (versionResult3 == 0 || versionResult3 < 0)
                                             {
-                                                _driverName = currentKey.GetValue("DisplayName").ToString().Substring(currentKey.GetValue("DisplayName").ToString().IndexOf("Advanced"));
+                                                _driverName = currentKey.GetValue("DisplayName").ToString().Substring(currentKey.GetValue("DisplayName").ToString().IndexOf("DrasaNix Ltd. Unified PC/SC Driver"));
                                                 return true;
                                             }
                                         }
@@ -260,7 +259,7 @@ namespace Installation_Checking_Tool
 
                                             if (versionResult2 == 0 || versionResult2 < 0)
                                             {
-                                                _driverName = currentKey.GetValue("DisplayName").ToString().Substring(currentKey.GetValue("DisplayName").ToString().IndexOf("Advanced"));
+                                                _driverName = currentKey.GetValue("DisplayName").ToString().Substring(currentKey.GetValue("DisplayName").ToString().IndexOf("DrasaNix Ltd. Unified PC/SC Driver"));
                                                 return true;
                                             }
 
@@ -269,7 +268,7 @@ namespace Installation_Checking_Tool
 
                                             if (versionResult3 == 0 || versionResult3 < 0)
                                             {
-                                                _driverName = currentKey.GetValue("DisplayName").ToString().Substring(currentKey.GetValue("DisplayName").ToString().IndexOf("Advanced"));
+                                                _driverName = currentKey.GetValue("DisplayName").ToString().Substring(currentKey.GetValue("DisplayName").ToString().IndexOf("DrasaNix Ltd. Unified PC/SC Driver"));
 
                                                 return true;
                                             }
@@ -308,7 +307,7 @@ namespace Installation_Checking_Tool
 
                                             if (versionResult2 == 0 || versionResult2 < 0)
                                             {
-                                                _driverName = currentKey.GetValue("DisplayName").ToString().Substring(currentKey.GetValue("DisplayName").ToString().IndexOf("Advanced"));
+                                                _driverName = currentKey.GetValue("DisplayName").ToString().Substring(currentKey.GetValue("DisplayName").ToString().IndexOf("DrasaNix Ltd. Unified PC/SC Driver"));
                                                 return true;
                                             }
 
@@ -318,8 +317,8 @@ namespace Installation_Checking_Tool
                                             if (versionResult3 == 0 || versionResult3 < 0)
                                             {
                                                 // This hive trims a fixed 25 characters instead of
-                                                // searching for "Advanced", so the shown name can
-                                                // differ from the other two hives.
+                                                // searching for the driver name, so the shown name
+                                                // can differ from the other two hives.
                                                 _driverName = currentKey.GetValue("DisplayName").ToString().Substring(25);
 
                                                 return true;
