@@ -16,7 +16,9 @@ namespace Tests
             Assert.Equal(new byte[] { 1, 2, 3 }, a);
             Assert.Equal(new byte[] { 1, 2, 3, 8, 9 }, a.append(new byte[] { 7, 8, 9 }, 1, 2));
             Assert.Equal(new byte[] { 1, 2, 3, 7 }, a.append((byte)7));
-            Assert.True(a.isEqualTo(new byte[] { 1, 2 }));
+            Assert.True(a.isEqualTo(new byte[] { 1, 2, 3 }));
+            // A longer array is not equal to its own first bytes.
+            Assert.False(a.isEqualTo(new byte[] { 1, 2 }));
             Assert.False(a.isEqualTo(new byte[] { 1, 3 }));
             Assert.Equal(new byte[] { 0xFE, 0x0F }, new byte[] { 0xF0, 0xFF }.xOr(new byte[] { 0x0E, 0xF0 }));
             Assert.Equal(new byte[] { 0xF0, 0x00 }, new byte[] { 0x0F, 0xFF }.getComplement());

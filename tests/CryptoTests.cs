@@ -17,6 +17,9 @@ namespace Tests
             string file = Path.GetTempFileName();
             File.WriteAllText(file, "abc");
             Assert.Equal(_sha1Abc, RalnonoHelper.computeSHA1(file, 20));
+            // A file that another reader holds open, sharing it for reading only.
+            using (new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.Read))
+                Assert.Equal(_sha1Abc, RalnonoHelper.computeSHA1(file, 20));
             Assert.Null(RalnonoHelper.computeSHA1(file, 0));
             Assert.Equal(_sha1Abc, RalnonoHelper.computeSHA1(Encoding.ASCII.GetBytes("xabcx"), 1, 3));
             File.Delete(file);
@@ -48,6 +51,7 @@ namespace Tests
 
             byte[] desKey = "133457799BBCDFF1".toByteArray();
             Assert.Equal("85E813540F0AB405".toByteArray(), Chain3DES.Encrypt_DES("0123456789ABCDEF".toByteArray(), desKey, 8, CipherMode.ECB));
+            Assert.Equal("0123456789ABCDEF".toByteArray(), Chain3DES.Decrypt_DES("85E813540F0AB405".toByteArray(), desKey, 8, CipherMode.ECB));
             // A padded 16-byte DES block decrypts back to the first 8 bytes.
             Assert.Equal("0123456789ABCDEF".toByteArray(), Chain3DES.Decrypt_DES("85E813540F0AB405 FDF2E174492922F8".toByteArray(), desKey, 16, CipherMode.ECB));
         }

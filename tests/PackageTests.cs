@@ -31,7 +31,6 @@ namespace Tests
             RalnonoHelper.addFileToZip(zip, Encoding.ASCII.GetBytes("cd"), "/c.bin", out hash);
             Assert.Equal(sha1("cd"), hash);
 
-            // The path forms below leave the zip file open, so the other forms read a copy.
             byte[] zipBytes = File.ReadAllBytes(zip);
             // Excluded parts are neither written nor hashed.
             string output = Path.Combine(folder, "out");
@@ -50,8 +49,7 @@ namespace Tests
             {
                 Assert.Equal("cd", Encoding.ASCII.GetString(RalnonoHelper.extractZipPart(stream, "/c.bin", out hash)));
             }
-            File.WriteAllBytes(zip + ".copy", zipBytes);
-            Assert.Equal("bc", Encoding.ASCII.GetString(RalnonoHelper.extractZipPart(zip + ".copy", "/b.txt", out hash)));
+            Assert.Equal("bc", Encoding.ASCII.GetString(RalnonoHelper.extractZipPart(zip, "/b.txt", out hash)));
             Assert.Equal(sha1("bc"), hash);
         }
     }

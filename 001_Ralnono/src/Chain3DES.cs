@@ -50,6 +50,8 @@ namespace Ralnono
 
             byte[] e = new byte[encryptLength];
             encryptor.TransformBlock(Data, 0, Data.Length, e, 0);
+            encryptor.Dispose();
+            tdes.Dispose();
 
             var newE = new byte[outputLength];
             Array.Copy(e, 0, newE, 0, outputLength);
@@ -101,6 +103,8 @@ namespace Ralnono
                   mi.Invoke(des, arg) as ICryptoTransform : des.CreateEncryptor(correctKey, initVector);
 
             byte[] arrOutput = encryptor.TransformFinalBlock(Data, 0, encryptLength);
+            encryptor.Dispose();
+            des.Dispose();
 
             byte[] result = new byte[8];
 
@@ -151,6 +155,8 @@ namespace Ralnono
 
             byte[] e = new byte[encryptLength];
             decryptor.TransformBlock(Data, 0, Data.Length, e, 0);
+            decryptor.Dispose();
+            tdes.Dispose();
 
 
             var newE = new byte[outputLength];
@@ -189,6 +195,7 @@ namespace Ralnono
             des = new DESCryptoServiceProvider();
             des.KeySize = 64;
             des.Mode = mode;
+            des.Padding = PaddingMode.Zeros;
 
             correctKey = new byte[des.KeySize / 8];
             Array.Copy(Key, 0, correctKey, 0, correctKey.Length);
@@ -204,6 +211,8 @@ namespace Ralnono
 
 
             byte[] arrOutput = decryptor.TransformFinalBlock(Data, 0, encryptLength);
+            decryptor.Dispose();
+            des.Dispose();
 
             byte[] result = new byte[8];
 

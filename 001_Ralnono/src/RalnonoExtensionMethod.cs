@@ -633,7 +633,7 @@ namespace Ralnono
         }
         public static Boolean isEqualTo(this byte[] array1, byte[] array2)
         {
-            return array1.isEqualTo(array2, array2.Length);
+            return array1.Length == array2.Length && array1.isEqualTo(array2, array2.Length);
         }
         public static byte[] xOr(this byte[] array1, byte[] array2)
         {
@@ -710,7 +710,7 @@ namespace Ralnono
 
             List<TagLengthValue> tlvList = new List<TagLengthValue>();
 
-            for (i = 0; i < rawTlv.Length; )
+            for (i = 0; i + 1 < rawTlv.Length; )
             {
                 if ((rawTlv[i + 1] & 0x80) == 0x80)
                 {

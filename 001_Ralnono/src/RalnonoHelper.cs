@@ -287,10 +287,8 @@ namespace Ralnono
             byte[] SHA1result = new byte[size];
             SHA1 sha = new SHA1CryptoServiceProvider();
 
-            // The stream is opened with default sharing and is not closed if ComputeHash throws.
-            FileStream fileStream = new FileStream(filename, FileMode.Open);
-            SHA1result = sha.ComputeHash(fileStream);
-            fileStream.Close();
+            using (FileStream fileStream = new FileStream(filename, FileMode.Open, FileAccess.Read))
+                SHA1result = sha.ComputeHash(fileStream);
             return SHA1result;
         }
 
@@ -606,6 +604,7 @@ namespace Ralnono
             value = regKey.GetValue("EnableRootCertificatePropagation");
             if (value == null || (int)value != 0)
                 return false;
+            regKey.Close();
 
             regKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Policies\Microsoft\Windows\SmartCardCredentialProvider");
             if (regKey == null)
@@ -613,6 +612,7 @@ namespace Ralnono
             value = regKey.GetValue("ForceReadingAllCertificates");
             if (value == null || (int)value != 0)
                 return false;
+            regKey.Close();
 
             regKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Policies\Microsoft\Windows\ScPnP");
             if (regKey == null)
@@ -620,6 +620,7 @@ namespace Ralnono
             value = regKey.GetValue("EnableScPnP");
             if (value == null || (int)value != 0)
                 return false;
+            regKey.Close();
 
             return true;
         }
@@ -630,8 +631,7 @@ namespace Ralnono
         /// </summary>
         public static void disableSmartCardMiniDriver()
         {
-            // This needs write access to HKLM, so without administrator rights it throws. The
-            // registry keys are not disposed.
+            // This needs write access to HKLM, so without administrator rights it throws.
             RegistryKey regKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Policies\Microsoft\Windows\CertProp", true);
             if (regKey == null)
             {
@@ -639,6 +639,7 @@ namespace Ralnono
             }
             regKey.SetValue("CertPropEnabled", 0);
             regKey.SetValue("EnableRootCertificatePropagation", 0);
+            regKey.Close();
 
 
             regKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Policies\Microsoft\Windows\SmartCardCredentialProvider", true);
@@ -647,6 +648,7 @@ namespace Ralnono
                 regKey = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Policies\Microsoft\Windows\SmartCardCredentialProvider");
             }
             regKey.SetValue("ForceReadingAllCertificates", 0);
+            regKey.Close();
 
             regKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Policies\Microsoft\Windows\ScPnP", true);
             if (regKey == null)
@@ -654,6 +656,7 @@ namespace Ralnono
                 regKey = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Policies\Microsoft\Windows\ScPnP");
             }
             regKey.SetValue("EnableScPnP", 0);
+            regKey.Close();
         }
 
         /// <summary>
@@ -742,10 +745,9 @@ namespace Ralnono
         /// <param name="sha1">XOR of all package part SHA-1 (Outputs)</param>
         public static void extractZip(string zipFilePath, string destinationFolder, List<string> excludeFiles, out byte[] sha1)
         {
-            // OpenOrCreate also creates an empty file if the path is missing, and the stream is
-            // not closed.
-            Stream zipStream = File.Open(zipFilePath, FileMode.OpenOrCreate);
-            extractZip(zipStream, destinationFolder, excludeFiles, out sha1);
+            // OpenOrCreate also creates an empty file if the path is missing.
+            using (Stream zipStream = File.Open(zipFilePath, FileMode.OpenOrCreate))
+                extractZip(zipStream, destinationFolder, excludeFiles, out sha1);
         }
 
         /// <summary>
@@ -859,9 +861,8 @@ namespace Ralnono
         /// <returns>Contents of the zip part. This can be app file, cfg, txt, or pdf. Type to be determined by the caller.</returns>
         public static byte[] extractZipPart(string zipFilePath, string zipPartKey, out byte[] hash)
         {
-            // The zip stream is not closed after reading.
-            Stream zipStream = File.Open(zipFilePath, FileMode.OpenOrCreate);
-            return extractZipPart(zipStream, zipPartKey, out hash);
+            using (Stream zipStream = File.Open(zipFilePath, FileMode.OpenOrCreate))
+                return extractZipPart(zipStream, zipPartKey, out hash);
         }
 
         /// <summary>
