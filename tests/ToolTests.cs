@@ -36,7 +36,15 @@ namespace Tests
             thread.SetApartmentState(ApartmentState.STA);
             thread.IsBackground = true;
             thread.Start();
-            Assert.True(thread.Join(TimeSpan.FromSeconds(60)), "the tool is still waiting on a dialog");
+            bool ended = thread.Join(TimeSpan.FromSeconds(60));
+            if (!ended)
+            {
+                // Close what is left open, so that the next test starts on a clean screen.
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                    form.BeginInvoke((Action)form.Close);
+                thread.Join(TimeSpan.FromSeconds(10));
+            }
+            Assert.True(ended, "the tool is still waiting on a dialog");
             if (error != null)
                 ExceptionDispatchInfo.Capture(error).Throw();
         }
@@ -128,23 +136,38 @@ namespace Tests
         [Fact]
         public void startUpFindsTheDriverAndChecksTheChosenModel()
         {
-            runUi(() =>
+            // The user's own uninstall entry, read first, gives its version in another form; the
+            // machine's entry still counts.
+            const string userEntry = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\DrasaNix";
+            using (RegistryKey entry = Registry.CurrentUser.CreateSubKey(userEntry))
             {
-                long logStart = logLength();
-                using (FormInstallationCheckingTool form = startWith("ACR1251CL"))
+                entry.SetValue("DisplayName", "DrasaNix Ltd. Unified PC/SC Driver");
+                entry.SetValue("DisplayVersion", "4.3.18.0");
+            }
+            try
+            {
+                runUi(() =>
                 {
-                    Assert.Equal("成功", text(form, "LabelResult"));
-                    Assert.Equal(Color.Green, form.Controls["LabelResult"].ForeColor);
-                    Assert.Equal("Windows 7 Professional Version 6.1 [ Build 7601 ] Service Pack 1", text(form, "LabelWindowsVersion"));
-                    Assert.Equal("DrasaNix Ltd. Unified PC/SC Driver", text(form, "LabelDriverName"));
-                    Assert.Equal(@"C:\Windows\System32\drivers", text(form, "LabelDriverPath"));
-                    Assert.Equal(new[] { new[] { "ACR1251CL", "ACR1251CL_V1.08", "4.3.18" } }, rows(form));
-                    Assert.Equal(_logFile, text(form, "RichTextBoxLogPath"));
-                    string entry = logSince(logStart);
-                    Assert.Contains("ファームウェア: ACR1251CL_V1.08", entry);
-                    Assert.Contains("結果: 成功", entry);
-                }
-            });
+                    long logStart = logLength();
+                    using (FormInstallationCheckingTool form = startWith("ACR1251CL"))
+                    {
+                        Assert.Equal("成功", text(form, "LabelResult"));
+                        Assert.Equal(Color.Green, form.Controls["LabelResult"].ForeColor);
+                        Assert.Equal("Windows 7 Professional Version 6.1 [ Build 7601 ] Service Pack 1", text(form, "LabelWindowsVersion"));
+                        Assert.Equal("DrasaNix Ltd. Unified PC/SC Driver", text(form, "LabelDriverName"));
+                        Assert.Equal(@"C:\Windows\System32\drivers", text(form, "LabelDriverPath"));
+                        Assert.Equal(new[] { new[] { "ACR1251CL", "ACR1251CL_V1.08", "4.3.18" } }, rows(form));
+                        Assert.Equal(_logFile, text(form, "RichTextBoxLogPath"));
+                        string entry = logSince(logStart);
+                        Assert.Contains("ファームウェア: ACR1251CL_V1.08", entry);
+                        Assert.Contains("結果: 成功", entry);
+                    }
+                });
+            }
+            finally
+            {
+                Registry.CurrentUser.DeleteSubKeyTree(userEntry);
+            }
         }
 
         [Fact]

@@ -130,6 +130,7 @@ namespace Installation_Checking_Tool
         {
             AboutBox aboutBox = new AboutBox(_culInfo);
             aboutBox.ShowDialog();
+            aboutBox.Dispose();
         }
 
         private void englishToolStripMenuItem_Click(object sender, EventArgs e)
@@ -156,6 +157,7 @@ namespace Installation_Checking_Tool
 
         private DialogResult showFormSelectReader()
         {
+            _selectReader?.Dispose();
             _selectReader = new FormSelectReader(_culInfo);
             DialogResult selectResult = _selectReader.ShowDialog();
 
@@ -205,7 +207,8 @@ namespace Installation_Checking_Tool
                                         if (currentKey.GetValue("DisplayVersion") != null)
                                         {
                                             string[] str = currentKey.GetValue("DisplayVersion").ToString().Split(' ');
-                                            Version version2 = new Version(str[1]);
+                                            if (str.Length < 2 || !Version.TryParse(str[1], out Version version2))
+                                                continue;
                                             int versionResult2 = _version1.CompareTo(version2);
 
                                             if (versionResult2 == 0 || versionResult2 < 0)
@@ -218,8 +221,9 @@ namespace Installation_Checking_Tool
 
                                             // When the registry version is too old, the version
                                             // reported by the installed PnP driver is tried
-                                            // instead; an empty result makes new Version throw.
-                                            Version version3 = new Version(getReaderDriverVersion());
+                                            // instead; without one the entry is skipped.
+                                            if (!Version.TryParse(getReaderDriverVersion(), out Version version3))
+                                                continue;
                                             int versionResult3 = _version1.CompareTo(version3);
 
                                             if (versionResult3 == 0 || versionResult3 < 0)
@@ -254,7 +258,8 @@ namespace Installation_Checking_Tool
                                         if (currentKey.GetValue("DisplayVersion") != null)
                                         {
                                             string[] str = currentKey.GetValue("DisplayVersion").ToString().Split(' ');
-                                            Version version2 = new Version(str[1]);
+                                            if (str.Length < 2 || !Version.TryParse(str[1], out Version version2))
+                                                continue;
                                             int versionResult2 = _version1.CompareTo(version2);
 
                                             if (versionResult2 == 0 || versionResult2 < 0)
@@ -263,7 +268,8 @@ namespace Installation_Checking_Tool
                                                 return true;
                                             }
 
-                                            Version version3 = new Version(getReaderDriverVersion());
+                                            if (!Version.TryParse(getReaderDriverVersion(), out Version version3))
+                                                continue;
                                             int versionResult3 = _version1.CompareTo(version3);
 
                                             if (versionResult3 == 0 || versionResult3 < 0)
@@ -302,7 +308,8 @@ namespace Installation_Checking_Tool
                                         if (currentKey.GetValue("DisplayVersion") != null)
                                         {
                                             string[] str = currentKey.GetValue("DisplayVersion").ToString().Split(' ');
-                                            Version version2 = new Version(str[1]);
+                                            if (str.Length < 2 || !Version.TryParse(str[1], out Version version2))
+                                                continue;
                                             int versionResult2 = _version1.CompareTo(version2);
 
                                             if (versionResult2 == 0 || versionResult2 < 0)
@@ -311,7 +318,8 @@ namespace Installation_Checking_Tool
                                                 return true;
                                             }
 
-                                            Version version3 = new Version(getReaderDriverVersion());
+                                            if (!Version.TryParse(getReaderDriverVersion(), out Version version3))
+                                                continue;
                                             int versionResult3 = _version1.CompareTo(version3);
 
                                             if (versionResult3 == 0 || versionResult3 < 0)
@@ -333,7 +341,7 @@ namespace Installation_Checking_Tool
 
 
                 // Reached only when no uninstall entry matched, or every match was below the
-                // minimum version.
+                // minimum version or gave no version that could be read.
                 return searchForDriver();
             }
             catch (Exception)
@@ -366,9 +374,9 @@ namespace Installation_Checking_Tool
 
                 if (Manufacturer.Contains("DrasaNix"))
                 {
-                    // A matching driver with no DriverVersion leaves an empty string, which makes
-                    // Version throw; the caller's catch then reports no driver.
-                    Version version2 = new Version(DriverVersion);
+                    // A matching driver with no DriverVersion is skipped.
+                    if (!Version.TryParse(DriverVersion, out Version version2))
+                        continue;
                     int versionResult2 = _version1.CompareTo(version2);
 
                     if (versionResult2 == 0 || versionResult2 < 0)
@@ -497,6 +505,7 @@ namespace Installation_Checking_Tool
                 {
                     Edition = objProductName.ToString();
                 }
+                key.Close();
             }
 
             // Example: "Windows 7 Professional Version 6.1 [ Build 7601 ] Service Pack 1".
@@ -664,6 +673,7 @@ namespace Installation_Checking_Tool
                 // Reads the class key under ControlSet001, not CurrentControlSet.
                 rKey = Registry.LocalMachine.OpenSubKey(string.Format(@"SYSTEM\ControlSet001\Control\Class\{0}", sInstance));
                 DriverDescription = rKey.GetValue("IFDName", "Not Found").ToString();
+                rKey.Close();
 
                 if (DriverDescription != SanitizedReaderName) continue;
 
@@ -708,11 +718,11 @@ namespace Installation_Checking_Tool
             }
             catch (PcscException)
             {
-
+                _acr1251U_Acr39u.disconnect();
             }
             catch (Exception)
             {
-
+                _acr1251U_Acr39u.disconnect();
             }
 
             return firmwareVersion;
