@@ -543,7 +543,6 @@ namespace Ralnono
         }
         public static bool tryConvertToByteArray(String stringBytes, bool ignoreErrors, out byte[] data, params char[] delimeter)
         {
-            int index = 0;
             byte value;
             string test = "";
             List<byte> bytes = new List<byte>();
@@ -571,7 +570,6 @@ namespace Ralnono
                 }
 
                 bytes.Add(value);
-                index++;
             }
 
             data = bytes.ToArray();
@@ -715,7 +713,7 @@ namespace Ralnono
                 if ((rawTlv[i + 1] & 0x80) == 0x80)
                 {
                     lenOfLength = (rawTlv[i + 1] & 0x0F);
-                    length = ((byte[])((rawTlv.Skip(i + 2).Take(lenOfLength)).ToArray())).toInt32();
+                    length = rawTlv.Skip(i + 2).Take(lenOfLength).ToArray().toInt32();
                 }
                 else
                 {

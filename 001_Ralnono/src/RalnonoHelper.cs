@@ -35,7 +35,6 @@ namespace Ralnono
         /// </summary>
         public static byte[] getBytes(string stringBytes, bool ignoreErrors, params char[] delimeter)
         {
-            int byteValue = 0;
             byte tempByteValue;
             string tempString = "";
 
@@ -54,7 +53,6 @@ namespace Ralnono
                 if (byte.TryParse(tempString, System.Globalization.NumberStyles.HexNumber, null, out tempByteValue))
                 {
                     data.Add(tempByteValue);
-                    byteValue++;
                 }
                 else
                 {
@@ -306,8 +304,7 @@ namespace Ralnono
             byte[] temp = new byte[length];
             Array.Copy(data, offset, temp, 0, length);
             SHA1 sha = new SHA1CryptoServiceProvider();
-            temp = sha.ComputeHash(temp);
-            return temp;
+            return sha.ComputeHash(temp);
         }
 
         /// <summary>
@@ -425,7 +422,7 @@ namespace Ralnono
             }
 
             Assembly assembly;
-            Type[] assemblyexportedypes;
+            Type[] exportedTypes;
             foreach (string file in files)
             {
                 if (file.Trim() == "")
@@ -436,8 +433,8 @@ namespace Ralnono
                     // LoadFrom runs in this AppDomain, so loaded assemblies stay loaded for the
                     // life of the process.
                     assembly = Assembly.LoadFrom(file);
-                    assemblyexportedypes = assembly.GetExportedTypes();
-                    foreach (Type assemblytype in assemblyexportedypes)
+                    exportedTypes = assembly.GetExportedTypes();
+                    foreach (Type assemblytype in exportedTypes)
                     {
                         if (!type.IsAssignableFrom(assemblytype))
                             continue;
@@ -899,8 +896,8 @@ namespace Ralnono
             int bufferSize = 4096;
             // The buffer is no larger than the file. A zero-byte file reads nothing, and its hash
             // is the SHA-1 of empty input.
-            long x = inputStream.Length < bufferSize ? inputStream.Length : bufferSize;
-            byte[] buffer = new byte[x];
+            long bufferLength = inputStream.Length < bufferSize ? inputStream.Length : bufferSize;
+            byte[] buffer = new byte[bufferLength];
             byte[] hashBuffer;
             int streamLength = 0;
             long bytesStart = 0;
