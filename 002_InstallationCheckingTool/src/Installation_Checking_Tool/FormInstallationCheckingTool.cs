@@ -41,7 +41,7 @@ namespace Installation_Checking_Tool
         /// installed.
         /// </summary>
         private string _supportedDriverVersion = "4.1.2.0";
-        private Version _version1;
+        private Version _supportedVersion;
         /// <summary>
         /// Set by filterReader from the selected model; listReaders keeps only readers whose PID
         /// equals it, so an empty value matches only readers whose PID lookup also found nothing.
@@ -181,7 +181,7 @@ namespace Installation_Checking_Tool
         {
             // Parsed every call; Version throws on a malformed string, which the catch below turns
             // into false.
-            _version1 = new Version(_supportedDriverVersion);
+            _supportedVersion = new Version(_supportedDriverVersion);
 
             try
             {
@@ -207,9 +207,9 @@ namespace Installation_Checking_Tool
                                         if (currentKey.GetValue("DisplayVersion") != null)
                                         {
                                             string[] str = currentKey.GetValue("DisplayVersion").ToString().Split(' ');
-                                            if (str.Length < 2 || !Version.TryParse(str[1], out Version version2))
+                                            if (str.Length < 2 || !Version.TryParse(str[1], out Version installedVersion))
                                                 continue;
-                                            int versionResult2 = _version1.CompareTo(version2);
+                                            int versionResult2 = _supportedVersion.CompareTo(installedVersion);
 
                                             if (versionResult2 == 0 || versionResult2 < 0)
                                             {
@@ -222,9 +222,9 @@ namespace Installation_Checking_Tool
                                             // When the registry version is too old, the version
                                             // reported by the installed PnP driver is tried
                                             // instead; without one the entry is skipped.
-                                            if (!Version.TryParse(getReaderDriverVersion(), out Version version3))
+                                            if (!Version.TryParse(getReaderDriverVersion(), out Version pnpDriverVersion))
                                                 continue;
-                                            int versionResult3 = _version1.CompareTo(version3);
+                                            int versionResult3 = _supportedVersion.CompareTo(pnpDriverVersion);
 
                                             if (versionResult3 == 0 || versionResult3 < 0)
                                             {
@@ -258,9 +258,9 @@ namespace Installation_Checking_Tool
                                         if (currentKey.GetValue("DisplayVersion") != null)
                                         {
                                             string[] str = currentKey.GetValue("DisplayVersion").ToString().Split(' ');
-                                            if (str.Length < 2 || !Version.TryParse(str[1], out Version version2))
+                                            if (str.Length < 2 || !Version.TryParse(str[1], out Version installedVersion))
                                                 continue;
-                                            int versionResult2 = _version1.CompareTo(version2);
+                                            int versionResult2 = _supportedVersion.CompareTo(installedVersion);
 
                                             if (versionResult2 == 0 || versionResult2 < 0)
                                             {
@@ -268,9 +268,9 @@ namespace Installation_Checking_Tool
                                                 return true;
                                             }
 
-                                            if (!Version.TryParse(getReaderDriverVersion(), out Version version3))
+                                            if (!Version.TryParse(getReaderDriverVersion(), out Version pnpDriverVersion))
                                                 continue;
-                                            int versionResult3 = _version1.CompareTo(version3);
+                                            int versionResult3 = _supportedVersion.CompareTo(pnpDriverVersion);
 
                                             if (versionResult3 == 0 || versionResult3 < 0)
                                             {
@@ -308,9 +308,9 @@ namespace Installation_Checking_Tool
                                         if (currentKey.GetValue("DisplayVersion") != null)
                                         {
                                             string[] str = currentKey.GetValue("DisplayVersion").ToString().Split(' ');
-                                            if (str.Length < 2 || !Version.TryParse(str[1], out Version version2))
+                                            if (str.Length < 2 || !Version.TryParse(str[1], out Version installedVersion))
                                                 continue;
-                                            int versionResult2 = _version1.CompareTo(version2);
+                                            int versionResult2 = _supportedVersion.CompareTo(installedVersion);
 
                                             if (versionResult2 == 0 || versionResult2 < 0)
                                             {
@@ -318,9 +318,9 @@ namespace Installation_Checking_Tool
                                                 return true;
                                             }
 
-                                            if (!Version.TryParse(getReaderDriverVersion(), out Version version3))
+                                            if (!Version.TryParse(getReaderDriverVersion(), out Version pnpDriverVersion))
                                                 continue;
-                                            int versionResult3 = _version1.CompareTo(version3);
+                                            int versionResult3 = _supportedVersion.CompareTo(pnpDriverVersion);
 
                                             if (versionResult3 == 0 || versionResult3 < 0)
                                             {
@@ -375,9 +375,9 @@ namespace Installation_Checking_Tool
                 if (Manufacturer.Contains("DrasaNix"))
                 {
                     // A matching driver with no DriverVersion is skipped.
-                    if (!Version.TryParse(DriverVersion, out Version version2))
+                    if (!Version.TryParse(DriverVersion, out Version installedVersion))
                         continue;
-                    int versionResult2 = _version1.CompareTo(version2);
+                    int versionResult2 = _supportedVersion.CompareTo(installedVersion);
 
                     if (versionResult2 == 0 || versionResult2 < 0)
                     {
@@ -469,8 +469,6 @@ namespace Installation_Checking_Tool
 
         private void getWindowsVersion()
         {
-            string wNVersion = "";
-
             string ProductName = "";
             string VersionNum = "";
             string BuildNum = "";
@@ -478,40 +476,38 @@ namespace Installation_Checking_Tool
 
             // On a missing key every part stays empty, giving " Version  [ Build  ] ".
             RegistryKey key = Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\Windows NT\CurrentVersion");
-            object objProductName;
+            object value;
 
             if (key != null)
             {
-                objProductName = key.GetValue("ProductName");
-                if (objProductName != null)
+                value = key.GetValue("ProductName");
+                if (value != null)
                 {
-                    ProductName = objProductName.ToString();
+                    ProductName = value.ToString();
                 }
 
-                objProductName = key.GetValue("CurrentVersion");
-                if (objProductName != null)
+                value = key.GetValue("CurrentVersion");
+                if (value != null)
                 {
-                    VersionNum = objProductName.ToString();
+                    VersionNum = value.ToString();
                 }
 
-                objProductName = key.GetValue("CurrentBuildNumber");
-                if (objProductName != null)
+                value = key.GetValue("CurrentBuildNumber");
+                if (value != null)
                 {
-                    BuildNum = objProductName.ToString();
+                    BuildNum = value.ToString();
                 }
 
-                objProductName = key.GetValue("CSDVersion");
-                if (objProductName != null)
+                value = key.GetValue("CSDVersion");
+                if (value != null)
                 {
-                    Edition = objProductName.ToString();
+                    Edition = value.ToString();
                 }
                 key.Close();
             }
 
             // Example: "Windows 7 Professional Version 6.1 [ Build 7601 ] Service Pack 1".
-            wNVersion = ProductName + " Version " + VersionNum + " [ Build " + BuildNum + " ] " + Edition;
-
-            LabelWindowsVersion.Text = wNVersion;
+            LabelWindowsVersion.Text = ProductName + " Version " + VersionNum + " [ Build " + BuildNum + " ] " + Edition;
         }
 
 
@@ -561,8 +557,6 @@ namespace Installation_Checking_Tool
         /// </summary>
         private string filterReader(string selectedReader)
         {
-            string reader = selectedReader;
-
             if (selectedReader.Contains("ACR39"))
             {
                 _supportedPID = "B100";
@@ -576,7 +570,7 @@ namespace Installation_Checking_Tool
                 _supportedPID = "221B";
             }
 
-            return reader;
+            return selectedReader;
         }
 
 
@@ -639,22 +633,22 @@ namespace Installation_Checking_Tool
         private string getPid(string readerName)
         {
             RegistryKey rKey;
-            string[] sGUID;
+            string[] nameParts;
             string sInstance = "", DriverDescription = "", hID = "", PIDreader = "", SanitizedReaderName = "";
 
             // Strips the vendor word and a trailing numeric index, e.g. "RALNONO ACR39U 0" becomes
             // "ACR39U", to match the IFDName value.
             SanitizedReaderName = readerName.Replace("RALNONO", "").TrimStart(' ').TrimEnd(' ');
-            sGUID = SanitizedReaderName.Split(' ');
+            nameParts = SanitizedReaderName.Split(' ');
 
             int tryparseResult;
 
-            if (sGUID.Length > 1)
+            if (nameParts.Length > 1)
             {
-                if (int.TryParse(sGUID[sGUID.Length - 1], out tryparseResult))
+                if (int.TryParse(nameParts[nameParts.Length - 1], out tryparseResult))
                 {
-                    sGUID = sGUID.Take(sGUID.Length - 1).ToArray();
-                    SanitizedReaderName = String.Join(" ", sGUID).Trim(' ');
+                    nameParts = nameParts.Take(nameParts.Length - 1).ToArray();
+                    SanitizedReaderName = String.Join(" ", nameParts).Trim(' ');
                 }
             }
 
@@ -730,9 +724,7 @@ namespace Installation_Checking_Tool
 
         private string getDriverPath()
         {
-            string path = @"C:\Windows\System32\drivers";
-
-            return path;
+            return @"C:\Windows\System32\drivers";
         }
 
 
